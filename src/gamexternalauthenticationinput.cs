@@ -19,7 +19,7 @@ namespace GeneXus.Security.API
 			context = new GxContext( );
 			DataStoreUtil.LoadDataStores( context);
 			dsGAM = context.GetDataStore("GAM");
-			dsDefault = context.GetDataStore("Gam");
+			dsDefault = context.GetDataStore("Default");
 			IsMain = true;
 			context.SetDefaultTheme("Modern", false);
 		}
@@ -29,7 +29,7 @@ namespace GeneXus.Security.API
 			this.context = context;
 			IsMain = false;
 			dsGAM = context.GetDataStore("GAM");
-			dsDefault = context.GetDataStore("Gam");
+			dsDefault = context.GetDataStore("Default");
 		}
 
 		public void execute( string aP0_pResponse )

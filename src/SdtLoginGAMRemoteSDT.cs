@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+using GeneXus.Application;
+using GeneXus.Utils;
+namespace GeneXus.Security.API
+{
+	[DataContract]
+	public class SdtLoginGAMRemoteSDT : GxUserType
+	{
+		public SdtLoginGAMRemoteSDT( ) { }
+		public SdtLoginGAMRemoteSDT( IGxContext context ) { }
+		[DataMember( Name = "Applicationid" )] public long gxTpr_Applicationid { get; set; }
+		[DataMember( Name = "Redirecturi" )] public string gxTpr_Redirecturi { get; set; } = "";
+		[DataMember( Name = "Scope" )] public string gxTpr_Scope { get; set; } = "";
+		[DataMember( Name = "State" )] public string gxTpr_State { get; set; } = "";
+	}
+}
