@@ -12,9 +12,24 @@ namespace GeneXus.Security.API
 			IsMain = false;
 		}
 
-		public void execute( SdtCacheRepository aP0_CacheRepository , short aP1_Protocol , out GXBaseCollection<SdtErrorSDT> aP2_Errors )
+		public void execute( SdtCacheRepository aP0_CacheRepository ,
+		                     short aP1_Protocol ,
+		                     out GXBaseCollection<SdtErrorSDT> aP2_Errors )
 		{
-			throw new NotImplementedException( "gamvalidrepositoryoauthprotocolenable" );
+			aP2_Errors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
+			foreach ( string AV8Protocol in aP0_CacheRepository.gxTpr_Oauthprotocols )
+			{
+				if ( StringUtil.StrCmp( StringUtil.Trim( AV8Protocol), StringUtil.Trim( StringUtil.Str( (decimal)(aP1_Protocol), 4, 0))) == 0 )
+				{
+					return;
+				}
+			}
+			SdtErrorSDT AV9Error = new SdtErrorSDT( context);
+			AV9Error.gxTpr_Code = 13;
+			AV9Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription( context, 13);
+			aP2_Errors.Add( AV9Error, 0);
 		}
+
 	}
+
 }
