@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using GeneXus.Application;
 using GeneXus.Procedure;
 using GeneXus.Utils;
@@ -14,7 +15,8 @@ namespace GeneXus.Security.API
 
 		public void execute( SdtCacheRepository aP0_CacheRepository , SdtGAMGenerateSSORestToken_SDT aP1_GAMGenerateSSORestToken_SDT , out string aP2_TokenSSORest )
 		{
-			throw new NotImplementedException( "gamgenerateservertokenssorest" );
+			aP2_TokenSSORest = Convert.ToHexString( RandomNumberGenerator.GetBytes( 32));
+			gamdata.Write( "SSORestToken", aP2_TokenSSORest, aP1_GAMGenerateSSORestToken_SDT);
 		}
 	}
 }

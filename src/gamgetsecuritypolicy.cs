@@ -14,7 +14,8 @@ namespace GeneXus.Security.API
 
 		public void execute( SdtCacheRepository aP0_CacheRepository , string aP1_UserGUID , out SdtSecurityPolicySDT aP2_SecurityPolicy , out GXBaseCollection<SdtErrorSDT> aP3_Errors )
 		{
-			throw new NotImplementedException( "gamgetsecuritypolicy" );
+			aP2_SecurityPolicy = aP0_CacheRepository.gxTpr_Securitypolicy;
+			aP3_Errors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
 		}
 	}
 }

@@ -14,7 +14,20 @@ namespace GeneXus.Security.API
 
 		public void execute( string aP0_Mode , ref SdtLoginGAMRemoteSDT aP1_LoginGAMRemote )
 		{
-			throw new NotImplementedException( "gamwebsessiongamremoteapi" );
+			// One pending request a state, so that parallel logins of one browser do not mix.
+			string AV8Key = "GAMRemote-" + StringUtil.Trim( aP1_LoginGAMRemote.gxTpr_State);
+			if ( StringUtil.StrCmp( aP0_Mode, "set") == 0 )
+			{
+				context.GetSession( ).Set( AV8Key, aP1_LoginGAMRemote.ToJSonString( false));
+			}
+			else if ( StringUtil.StrCmp( aP0_Mode, "get") == 0 )
+			{
+				string AV9Json = context.GetSession( ).Get( AV8Key);
+				if ( ! String.IsNullOrEmpty( StringUtil.RTrim( AV9Json)) )
+				{
+					aP1_LoginGAMRemote.FromJSonString( AV9Json);
+				}
+			}
 		}
 	}
 }
