@@ -101,4 +101,40 @@ public class SessionTests
 		Assert.True( gamdata.Read( "SSORestToken", token, stored ) );
 		Assert.Equal( "client1", stored.gxTpr_Clientidssorest );
 	}
+
+	[Fact]
+	public void SubscribersGetTheEventJsonAndLoginFailedErrorsReplaceTheErrors( )
+	{
+		var subscribed = new SdtCacheRepository( );
+		foreach ( string e in new[] { "user-loginfailed", "user-insert" } )
+			subscribed.gxTpr_Eventsubscriptions.Add( new SdtCacheRepository_Eventsubscription { gxTpr_Event = e, gxTpr_Classname = typeof( Subscriber ).FullName }, 0 );
+		var errors = new GXBaseCollection<SdtErrorSDT>( );
+		errors.Add( new SdtErrorSDT { gxTpr_Code = 16 }, 0 );
+		new gamexecuteeventrepositoryloginfailed( context ).execute( subscribed, "", new SdtLoginTmpParSDT( ), new SdtSessionSDT( ), errors, out var replaced );
+		Assert.Contains( "\"Code\":16", Subscriber.Input );
+		Assert.Equal( 7, replaced.Item( 1 ).gxTpr_Code );
+		new gamexecuteeventrepositoryloginfailed( context ).execute( repo, "", new SdtLoginTmpParSDT( ), new SdtSessionSDT( ), errors, out replaced );
+		Assert.Equal( 0, replaced.Count );
+
+		var user = new SdtUserSDT { gxTpr_Guid = Guid.NewGuid( ).ToString( ) };
+		new gamauthenticationuserexecuteevents( context ).execute( subscribed, user, new SdtGAMAuthenticationUserExecuteEventsSDT { gxTpr_Event = "user-insert" } );
+		Assert.Contains( user.gxTpr_Guid, Subscriber.Input );
+
+		subscribed.gxTpr_Eventsubscriptions.Item( 1 ).gxTpr_Classname = "No.Such.Subscriber";
+		new executeeventsubscriptions( context ).execute( subscribed, new SdtExecuteEventSubscriptions_IN { gxTpr_Event = "user-loginfailed" }, out _, out bool ok );
+		Assert.False( ok );
+	}
+}
+
+public class Subscriber
+{
+	public static string Input = "";
+
+	public Subscriber( IGxContext context ) { }
+
+	public void execute( string input_json, out string output_json )
+	{
+		Input = input_json;
+		output_json = "[{\"Code\":7,\"Message\":\"refused\"}]";
+	}
 }
