@@ -26,8 +26,8 @@ namespace GeneXus.Security.API
 			else if ( StringUtil.StrCmp( aP1_APISessionPar.gxTpr_Mode, "CHKGIVTOKEN") == 0 )
 			{
 				SdtSessionSDT AV8Session = new SdtSessionSDT( context);
-				// The record must be that token's, active and of this repository.
-				if ( gamdata.Read( "Session", aP1_APISessionPar.gxTpr_Accesstoken, AV8Session) && ( StringUtil.StrCmp( AV8Session.gxTpr_Token, aP1_APISessionPar.gxTpr_Accesstoken) == 0 ) && ( StringUtil.StrCmp( AV8Session.gxTpr_Status, "A") == 0 ) && ( AV8Session.gxTpr_Repositoryid == aP0_CacheRepository.gxTpr_Id ) )
+				// The session must be active and of this repository.
+				if ( gamdata.Read( "Session", aP1_APISessionPar.gxTpr_Accesstoken, AV8Session) && ( StringUtil.StrCmp( AV8Session.gxTpr_Status, "A") == 0 ) && ( AV8Session.gxTpr_Repositoryid == aP0_CacheRepository.gxTpr_Id ) )
 				{
 					aP2_Session = AV8Session;
 				}
