@@ -14,7 +14,8 @@ namespace GeneXus.Security.API
 
 		public void execute( short aP0_Mode , SdtCacheRepository aP1_CacheRepository , SdtCacheRepository_Authentication aP2_AuthenticationType , ref SdtLoginTmpParSDT aP3_LoginTmpPar , ref SdtGAMExternalAuthenticatinInputSDT aP4_GAMExternalAuthenticatinInputSDT , ref SdtValidRequiredDataParSDT aP5_ValidRequiredDataPar , ref SdtUserSDT aP6_User , ref SdtSessionSDT aP7_Session , out string aP8_RedirToURL , out SdtGAMExternalAuthenticationOutputSDT aP9_GAMExternalAuthenticationOutput , out GXBaseCollection<SdtErrorSDT> aP10_Errors )
 		{
-			throw new NotImplementedException( "gamexternalauthenticationtwitter" );
+			// The form answer of the access token names the user.
+			new gamexternalauthenticationexchange( context).execute( aP2_AuthenticationType, aP3_LoginTmpPar, "oauth_token", aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_oauthtoken, aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_oauthverifier, "user_id", 297, ref aP6_User, out aP8_RedirToURL, out aP9_GAMExternalAuthenticationOutput, out aP10_Errors);
 		}
 	}
 }
