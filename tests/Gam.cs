@@ -56,6 +56,16 @@ public static class Gam
 		return http;
 	}
 
+	public const string Repository = "8a4d4b3e-5d1c-4b2e-9f61-2c3b9a7e0d11";
+
+	// Writes a login in progress, as the login that leads to the provider would; gives its state.
+	public static string LoginTmp( string kind, string prefix, short sessionType = 1, string fromUrl = "http://127.0.0.1:5000/home", string clientLoginUrl = "", string clientState = "" )
+	{
+		string state = prefix + Guid.NewGuid( ).ToString( "N" );
+		gamdata.Write( "LoginTmp", state, new SdtLoginTmpParSDT { gxTpr_Gamtokenstate = state, gxTpr_Sessiontype = sessionType, gxTpr_Authenticationtypename = kind, gxTpr_Fromurl = fromUrl, gxTpr_Applicationid = 1, gxTpr_Repositoryguid = Repository, gxTpr_Redirect_clientloginurl = clientLoginUrl, gxTpr_Clientstate = clientState } );
+		return state;
+	}
+
 	public static string Body( HttpContext http ) => System.Text.Encoding.UTF8.GetString( ( (MemoryStream)http.Response.Body ).ToArray( ) );
 
 	public static string Log( string name ) => File.Exists( Path.Combine( Data, name ) ) ? File.ReadAllText( Path.Combine( Data, name ) ) : "";

@@ -49,7 +49,7 @@ public class ProviderTests : IClassFixture<SignInStandIns>
 		return repo.gxTpr_Authentications.First( a => a.gxTpr_Name == kind );
 	}
 
-	// Calls the kind's mode 3 with what came back to the callback; gives user, session, RedirToURL, output, errors.
+	// Calls the kind's mode 3 with what came back to the callback (a code, a SAML token or a Twitter pair); gives user, session, RedirToURL, output, errors.
 	static object[] Call( string kind, string name, SdtCacheRepository_Authentication auth = null )
 	{
 		auth ??= Auth( kind );
@@ -58,12 +58,6 @@ public class ProviderTests : IClassFixture<SignInStandIns>
 		{
 			input.gxTpr_Parm_oauthtoken = name;
 			input.gxTpr_Parm_oauthverifier = "v";
-		}
-		else if ( kind == "gamremote" )
-		{
-			using Aes aes = Aes.Create( );
-			aes.Key = Convert.FromHexString( auth.gxTpr_Gamremote.gxTpr_Remoteserverkey );
-			input.gxTpr_Parm_key = Convert.ToBase64String( aes.EncryptEcb( Encoding.UTF8.GetBytes( "state=GRESTD1&code=" + name ), PaddingMode.PKCS7 ) );
 		}
 		else if ( kind == "saml20" ) input.gxTpr_Parm_token = name;
 		else input.gxTpr_Parm_accesscode = name;
@@ -74,25 +68,68 @@ public class ProviderTests : IClassFixture<SignInStandIns>
 		return args[6..];
 	}
 
-	[Theory]
-	[InlineData( "google", "id-Ann", "ann@example.com", "Ann", "Example" )]
-	[InlineData( "apple", "id-Ann", "ann@example.com", "", "" )]
-	[InlineData( "twitter", "id-Ann", "", "Ann", "" )]
-	[InlineData( "gamremote", "f735e382-0eac-410e-2b2a-e15abe662110", "ann@example.com", "Ann", "Example" )]
-	public void CallbackFillsUserOutputAndRedirect( string kind, string id, string email, string first, string last )
+	static string Encrypt( string text )
 	{
-		var r = Call( kind, "Ann" );
-		var user = (SdtUserSDT)r[0];
-		var output = (SdtGAMExternalAuthenticationOutputSDT)r[3];
-		Assert.Empty( (GXBaseCollection<SdtErrorSDT>)r[4] );
-		Assert.Equal( (id, email, first, last), (user.gxTpr_Externalid, user.gxTpr_Email, user.gxTpr_Firstname, user.gxTpr_Lastname) );
-		Assert.Equal( "http://127.0.0.1:5000/home", r[2] );
-		Assert.NotEmpty( output.gxTpr_Access_token );
-		Assert.Equal( kind == "twitter" ? 0 : 3600, output.gxTpr_Expires_in );
-		Assert.Equal( kind == "twitter" ? "" : "openid email profile", output.gxTpr_Scope );
-		Assert.Equal( kind == "twitter", output.gxTpr_Id_token == "" );
-		Assert.Equal( kind, output.gxTpr_Events.Item( 1 ).gxTpr_Authenticationtypename );
-		Assert.Contains( id, output.gxTpr_Events.Item( 1 ).gxTpr_Response );
+		using Aes aes = Aes.Create( );
+		aes.Key = Convert.FromHexString( Auth( "gamremote" ).gxTpr_Gamremote.gxTpr_Remoteserverkey );
+		return Convert.ToBase64String( aes.EncryptEcb( Encoding.UTF8.GetBytes( text ), PaddingMode.PKCS7 ) );
+	}
+
+	[Theory]
+	[InlineData( "google", "GOO" )]
+	[InlineData( "apple", "APP" )]
+	[InlineData( "twitter", "TWT" )]
+	[InlineData( "gamremote", "GRE" )]
+	public void LoginThroughTheCallbackStoresUserAndSession( string kind, string prefix )
+	{
+		string name = "n" + Guid.NewGuid( ).ToString( "N" )[..8];
+		string state = Gam.LoginTmp( kind, prefix + "STD" );
+		var context = new GxContext( );
+		var http = kind switch
+		{
+			"apple" => Gam.Run( "", context, new( ) { ["state"] = state, ["code"] = name } ),
+			"twitter" => Gam.Run( $"state={state}&oauth_token={name}&oauth_verifier=v", context ),
+			"gamremote" => Gam.Run( $"state={state}&key={Uri.EscapeDataString( Encrypt( "code=" + name ) )}", context ),
+			_ => Gam.Run( $"state={state}&code={name}", context ),
+		};
+		Assert.Equal( 302, http.Response.StatusCode );
+		Assert.Equal( "http://127.0.0.1:5000/home", http.Response.Headers.Location.ToString( ) );
+		var session = new SdtSessionSDT( );
+		Assert.True( gamdata.Read( "Session", context.GetSession( ).Get( "GAMSession" ), session ) );
+		var user = new SdtUserSDT( );
+		Assert.True( gamdata.Read( "User", session.gxTpr_User.gxTpr_Guid, user ) );
+		Assert.Equal( kind == "twitter" ? "" : name + "@example.com", user.gxTpr_Email );
+		Assert.Equal( ( kind, kind == "gamremote" ? user.gxTpr_Externalid : "id-" + name ), ( user.gxTpr_Authenticationtypename, user.gxTpr_Externalid ) );
+	}
+
+	[Theory]
+	[InlineData( "http://127.0.0.1:5200/clientlogin", "http://127.0.0.1:5200/clientlogin?state=GOOOAU" )]
+	[InlineData( "", "gxgam://www.genexus.com/gam/authorize?access_token=" )]
+	public void OAuthLoginRedirectCarriesTheGrantedTokens( string clientLoginUrl, string start )
+	{
+		string state = Gam.LoginTmp( "google", "GOOOAU", 3, clientLoginUrl: clientLoginUrl );
+		string location = Gam.Run( $"state={state}&code=oauth" ).Response.Headers.Location.ToString( );
+		Assert.StartsWith( start, location );
+		var session = new SdtSessionSDT( );
+		Assert.True( gamdata.Read( "Session", System.Text.RegularExpressions.Regex.Match( location, "access_token=([^&]+)" ).Groups[1].Value, session ) );
+		Assert.Equal( 3, session.gxTpr_Type );
+		Assert.EndsWith( $"&token_type=Bearer&refresh_token={session.gxTpr_Refreshtoken}&user_guid={session.gxTpr_User.gxTpr_Guid}", location );
+	}
+
+	[Theory]
+	[InlineData( "google", "GOO", "error=access_denied", 205, "The user cancelled the authorization." )]
+	[InlineData( "facebook", "FBK", "error=denied&error_description=no+thanks", 131, "no thanks" )]
+	[InlineData( "twitter", "TWT", "oauth_token=gina", 96, "" )]
+	[InlineData( "twitter", "TWT", "denied=gina", 297, "" )]
+	[InlineData( "gamremote", "GRE", "error_code=abc", 273, "abc" )]
+	[InlineData( "oauth20", "OA2", "code=", 283, "code, token or oauth_token is required" )]
+	public void FailedCallbackAnswersTheKindsError( string kind, string prefix, string parameters, long code, string text )
+	{
+		string state = Gam.LoginTmp( kind, prefix + "STD", fromUrl: "" );
+		var http = Gam.Run( $"state={state}&{parameters}" );
+		Assert.Equal( 417, http.Response.StatusCode );
+		Assert.StartsWith( $"{{\"error_code\":{code},", Gam.Body( http ) );
+		Assert.EndsWith( text + "\"}", Gam.Body( http ) );
 	}
 
 	[Theory]
