@@ -706,7 +706,7 @@ namespace GeneXus.Security.API
 									// Only "auth" checks the redirect URI against the
 									// application's allowed callback URLs. Signout skips this
 									// check.
-									if ( StringUtil.StrCmp(AV157OAuthValue, "auth") == 0 )
+									if ( ( AV29Errors.Count == 0 ) && ( StringUtil.StrCmp(AV157OAuthValue, "auth") == 0 ) )
 									{
 										new gamvalidappclientcallbackurl(context ).execute(  AV22CacheRepository,  AV241Application,  AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi, out  AV29Errors) ;
 									}
