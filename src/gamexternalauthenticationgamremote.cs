@@ -14,9 +14,29 @@ namespace GeneXus.Security.API
 
 		public void execute( short aP0_Mode , SdtCacheRepository aP1_CacheRepository , SdtCacheRepository_Authentication aP2_AuthenticationType , ref SdtLoginTmpParSDT aP3_LoginTmpPar , ref SdtGAMExternalAuthenticatinInputSDT aP4_GAMExternalAuthenticatinInputSDT , ref SdtValidRequiredDataParSDT aP5_ValidRequiredDataPar , ref SdtUserSDT aP6_User , ref SdtSessionSDT aP7_Session , out string aP8_RedirToURL , out SdtGAMExternalAuthenticationOutputSDT aP9_GAMExternalAuthenticationOutput , out GXBaseCollection<SdtErrorSDT> aP10_Errors )
 		{
-			if ( aP0_Mode != 3 )
+			aP8_RedirToURL = "";
+			aP9_GAMExternalAuthenticationOutput = new SdtGAMExternalAuthenticationOutputSDT( context);
+			aP10_Errors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
+			if ( aP0_Mode == 2 )
 			{
-				throw new NotImplementedException( "gamexternalauthenticationgamremote mode " + aP0_Mode );
+				// This server is the identity provider: the client's request waits in the web session
+				// while the user logs in on the repository's login page.
+				SdtLoginGAMRemoteSDT AV10LoginGAMRemote = new SdtLoginGAMRemoteSDT( context);
+				AV10LoginGAMRemote.gxTpr_Applicationid = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Application.gxTpr_Id;
+				AV10LoginGAMRemote.gxTpr_State = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state;
+				AV10LoginGAMRemote.gxTpr_Redirecturi = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi;
+				AV10LoginGAMRemote.gxTpr_Scope = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_scope;
+				new gamwebsessiongamremoteapi( context).execute( "set", ref AV10LoginGAMRemote);
+				aP8_RedirToURL = aP1_CacheRepository.gxTpr_Loginurl + "?state=" + System.Net.WebUtility.UrlEncode( aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state);
+				return;
+			}
+			if ( aP0_Mode == 9 )
+			{
+				// Sign-out: a server client names this server's session token; otherwise the token is
+				// the one a remote server gave the sessions opened here.
+				new gamendsessionsbytoken( context).execute( aP1_CacheRepository, aP1_CacheRepository.gxTpr_Id, aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_token, "*", "", "E", DateTimeUtil.Now( context), aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_isserverip == 0);
+				aP8_RedirToURL = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi + "?state=" + System.Net.WebUtility.UrlEncode( aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state);
+				return;
 			}
 			gamexternalauthenticationexchange AV8Exchange = new gamexternalauthenticationexchange( context);
 			// The remote server answers the code, or an encrypted key whose plain text holds it.

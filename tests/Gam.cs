@@ -66,6 +66,14 @@ public static class Gam
 		return state;
 	}
 
+	// The client side of Decrypt64: AES-128 ECB with the key in hex, in base64, escaped for a query.
+	public static string Encrypt( string text, string hexKey )
+	{
+		using var aes = System.Security.Cryptography.Aes.Create( );
+		aes.Key = Convert.FromHexString( hexKey );
+		return Uri.EscapeDataString( Convert.ToBase64String( aes.EncryptEcb( System.Text.Encoding.UTF8.GetBytes( text ), System.Security.Cryptography.PaddingMode.PKCS7 ) ) );
+	}
+
 	public static string Body( HttpContext http ) => System.Text.Encoding.UTF8.GetString( ( (MemoryStream)http.Response.Body ).ToArray( ) );
 
 	public static string Log( string name ) => File.Exists( Path.Combine( Data, name ) ) ? File.ReadAllText( Path.Combine( Data, name ) ) : "";

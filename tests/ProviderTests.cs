@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Security.Cryptography;
-using System.Text;
 using GeneXus.Application;
 using GeneXus.Http.Client;
 using GeneXus.Security.API;
@@ -40,7 +38,11 @@ public sealed class SignInStandIns : IDisposable
 }
 
 // Mode 3 of the providers against the sign-in stand-in.
-public class ProviderTests : IClassFixture<SignInStandIns>
+[CollectionDefinition( "SignIn" )]
+public class SignInCollection : ICollectionFixture<SignInStandIns> { }
+
+[Collection( "SignIn" )]
+public class ProviderTests
 {
 	static SdtCacheRepository_Authentication Auth( string kind )
 	{
@@ -68,13 +70,6 @@ public class ProviderTests : IClassFixture<SignInStandIns>
 		return args[6..];
 	}
 
-	static string Encrypt( string text )
-	{
-		using Aes aes = Aes.Create( );
-		aes.Key = Convert.FromHexString( Auth( "gamremote" ).gxTpr_Gamremote.gxTpr_Remoteserverkey );
-		return Convert.ToBase64String( aes.EncryptEcb( Encoding.UTF8.GetBytes( text ), PaddingMode.PKCS7 ) );
-	}
-
 	[Theory]
 	[InlineData( "google", "GOO" )]
 	[InlineData( "apple", "APP" )]
@@ -89,7 +84,7 @@ public class ProviderTests : IClassFixture<SignInStandIns>
 		{
 			"apple" => Gam.Run( "", context, new( ) { ["state"] = state, ["code"] = name } ),
 			"twitter" => Gam.Run( $"state={state}&oauth_token={name}&oauth_verifier=v", context ),
-			"gamremote" => Gam.Run( $"state={state}&key={Uri.EscapeDataString( Encrypt( "code=" + name ) )}", context ),
+			"gamremote" => Gam.Run( $"state={state}&key={Gam.Encrypt( "code=" + name, Auth( "gamremote" ).gxTpr_Gamremote.gxTpr_Remoteserverkey )}", context ),
 			_ => Gam.Run( $"state={state}&code={name}", context ),
 		};
 		Assert.Equal( 302, http.Response.StatusCode );
