@@ -18,7 +18,6 @@ namespace GeneXus.Security.API
 		[DataMember( Name = "Clientsecret" )] public string gxTpr_Clientsecret { get; set; } = "";
 		[DataMember( Name = "Guid" )] public string gxTpr_Guid { get; set; } = "";
 		[DataMember( Name = "Id" )] public long gxTpr_Id { get; set; }
-		[DataMember( Name = "Name" )] public string gxTpr_Name { get; set; } = "";
 		[DataMember( Name = "Ssorestenable" )] public bool gxTpr_Ssorestenable { get; set; }
 		[DataMember( Name = "Ssorestmode" )] public string gxTpr_Ssorestmode { get; set; } = "";
 	}

@@ -9,8 +9,6 @@ namespace GeneXus.Security.API
 		public SdtLoginGAMRemoteSDT( ) { }
 		public SdtLoginGAMRemoteSDT( IGxContext context ) { }
 		[DataMember( Name = "Applicationid" )] public long gxTpr_Applicationid { get; set; }
-		[DataMember( Name = "Redirecturi" )] public string gxTpr_Redirecturi { get; set; } = "";
-		[DataMember( Name = "Scope" )] public string gxTpr_Scope { get; set; } = "";
 		[DataMember( Name = "State" )] public string gxTpr_State { get; set; } = "";
 	}
 }

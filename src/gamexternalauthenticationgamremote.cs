@@ -24,8 +24,6 @@ namespace GeneXus.Security.API
 				SdtLoginGAMRemoteSDT AV10LoginGAMRemote = new SdtLoginGAMRemoteSDT( context);
 				AV10LoginGAMRemote.gxTpr_Applicationid = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Application.gxTpr_Id;
 				AV10LoginGAMRemote.gxTpr_State = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state;
-				AV10LoginGAMRemote.gxTpr_Redirecturi = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi;
-				AV10LoginGAMRemote.gxTpr_Scope = aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_scope;
 				new gamwebsessiongamremoteapi( context).execute( "set", ref AV10LoginGAMRemote);
 				aP8_RedirToURL = aP1_CacheRepository.gxTpr_Loginurl + "?state=" + System.Net.WebUtility.UrlEncode( aP4_GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state);
 				return;

@@ -13,17 +13,14 @@ namespace GeneXus.Http.Client
 		string body = "";
 		public int StatusCode { get; private set; }
 		public void AddHeader( string name , string value ) => headers.Add( new( name , value ?? "" ) );
-		// Form fields of a POST, the query of a GET.
+		// Form fields of a POST.
 		public void AddVariable( string name , string value ) => variables.Add( new( name , value ?? "" ) );
 		public void Execute( string method , string url )
 		{
 			try
 			{
-				using FormUrlEncodedContent form = new( variables );
-				bool get = string.Equals( method , "GET" , StringComparison.OrdinalIgnoreCase );
-				if ( get && variables.Count > 0 ) url += ( url.Contains( '?' ) ? "&" : "?" ) + new StreamReader( form.ReadAsStream( ) ).ReadToEnd( );
 				using HttpRequestMessage request = new( new HttpMethod( method.ToUpperInvariant( ) ) , url );
-				if ( !get ) request.Content = form;
+				if ( variables.Count > 0 ) request.Content = new FormUrlEncodedContent( variables );
 				foreach ( KeyValuePair<string, string> h in headers ) request.Headers.TryAddWithoutValidation( h.Key , h.Value );
 				using HttpResponseMessage response = client.Send( request );
 				StatusCode = ( int ) response.StatusCode;

@@ -33,7 +33,6 @@ namespace GeneXus.Utils
 		public T Item( int index ) => l[ index - 1 ];
 		public string GetString( int index ) => index >= 1 && index <= l.Count ? l[ index - 1 ]?.ToString( ) ?? "" : "";
 		public void Clear( ) => l.Clear( );
-		public void RemoveItem( int index ) { if ( index >= 1 && index <= l.Count ) l.RemoveAt( index - 1 ); }
 		public string ToJSonString( bool includeState ) => GxJson.Write( this );
 		public bool FromJSonString( string json ) { Clear( ); return GxJson.Read( this , json ); }
 		Type IGxCollection.ItemType => typeof( T );
