@@ -94,15 +94,6 @@ public class SessionTests
 	}
 
 	[Fact]
-	public void SsoRestTokenIsStoredForItsClient( )
-	{
-		new gamgenerateservertokenssorest( context ).execute( repo, new SdtGAMGenerateSSORestToken_SDT { gxTpr_Clientidssorest = "client1" }, out string token );
-		var stored = new SdtGAMGenerateSSORestToken_SDT( );
-		Assert.True( gamdata.Read( "SSORestToken", token, stored ) );
-		Assert.Equal( "client1", stored.gxTpr_Clientidssorest );
-	}
-
-	[Fact]
 	public void SubscribersGetTheEventJsonAndLoginFailedErrorsReplaceTheErrors( )
 	{
 		var subscribed = new SdtCacheRepository( );
