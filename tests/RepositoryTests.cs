@@ -5,7 +5,7 @@ using Xunit;
 
 public class RepositoryTests
 {
-	const string Guid = "8a4d4b3e-5d1c-4b2e-9f61-2c3b9a7e0d11";
+	const string Guid = Gam.Repository;
 	static readonly GxContext context = new GxContext( );
 
 	static SdtCacheRepository Repository( )

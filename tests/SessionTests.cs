@@ -8,7 +8,7 @@ public class SessionTests
 	readonly GxContext context = new GxContext( );
 	readonly SdtCacheRepository repo = new SdtCacheRepository( );
 
-	public SessionTests( ) => gamdata.Read( "Repository", "8a4d4b3e-5d1c-4b2e-9f61-2c3b9a7e0d11", repo );
+	public SessionTests( ) => gamdata.Read( "Repository", Gam.Repository, repo );
 
 	SdtSessionSDT Login( string user, string externalToken = "" )
 	{

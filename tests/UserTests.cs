@@ -8,7 +8,7 @@ public class UserTests
 	static SdtCacheRepository Repo( )
 	{
 		var repo = new SdtCacheRepository( );
-		gamdata.Read( "Repository", "8a4d4b3e-5d1c-4b2e-9f61-2c3b9a7e0d11", repo );
+		gamdata.Read( "Repository", Gam.Repository, repo );
 		return repo;
 	}
 
