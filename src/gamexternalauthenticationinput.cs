@@ -529,69 +529,6 @@ namespace GeneXus.Security.API
 						}
 						AV154i = (short)(AV154i+1);
 					}
-					// For a signout that does not come from a server client, the key is decrypted
-					// with the remote server key of the current authentication type. The values
-					// inside it replace the plain ones.
-					if ( ( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_isserverip == 0 ) && ! String.IsNullOrEmpty(StringUtil.RTrim( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_key)) )
-					{
-						// Without a configured remote server key the encrypted parameters cannot
-						// be read, so the request fails with error 275.
-						if ( String.IsNullOrEmpty(StringUtil.RTrim( AV19AuthenticationType.gxTpr_Gamremote.gxTpr_Remoteserverkey)) )
-						{
-							AV27Error = new SdtErrorSDT(context);
-							AV27Error.gxTpr_Code = 275;
-							AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
-							AV29Errors.Add(AV27Error, 0);
-						}
-						else
-						{
-							AV190AppCliEncKey = AV19AuthenticationType.gxTpr_Gamremote.gxTpr_Remoteserverkey;
-							AV159ResponseEnc = Decrypt64( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_key, AV190AppCliEncKey);
-							AV138aParametersEnc = GxRegex.Split(AV159ResponseEnc,"&");
-							// The decrypted payload is used only when it holds exactly three
-							// '&'-separated pairs. Any other count is ignored silently and adds no
-							// error.
-							if ( AV138aParametersEnc.Count == 3 )
-							{
-								AV154i = 1;
-								while ( AV154i <= AV138aParametersEnc.Count )
-								{
-									AV104Text = AV138aParametersEnc.GetString(AV154i);
-									GXt_objcol_char1 = AV74VarReg;
-									new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-									AV74VarReg = GXt_objcol_char1;
-									if ( AV74VarReg.Count > 1 )
-									{
-										AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-										GXt_char2 = AV269ParmValue;
-										new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-										AV269ParmValue = GXt_char2;
-										if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "redirect_uri", "")) == 0 )
-										{
-											AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi = AV269ParmValue;
-										}
-										else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "client_secret", "")) == 0 )
-										{
-											AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_clientsecret = AV269ParmValue;
-										}
-										else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "token", "")) == 0 )
-										{
-											AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_token = AV269ParmValue;
-										}
-										else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "first_call", "")) == 0 )
-										{
-											AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_firstcall = (short)(Math.Round(NumberUtil.Val( AV269ParmValue, "."), 18, MidpointRounding.ToEven));
-										}
-										else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "state", "")) == 0 )
-										{
-											AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state = AV269ParmValue;
-										}
-									}
-									AV154i = (short)(AV154i+1);
-								}
-							}
-						}
-					}
 					if ( AV239GAMGeneralSettingSDT.gxTpr_Enabletracing > 0 )
 					{
 						context.StatusMessage( "GAMTrace-GAMExternalAuthenticationInput Authentication GAMRemote: "+StringUtil.Trim( AV157OAuthValue)+":"+AV242GAMExternalAuthenticatinInputSDT.ToJSonString(false, true)) ;
@@ -742,6 +679,69 @@ namespace GeneXus.Security.API
 							AV27Error.gxTpr_Code = 3;
 							AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
 							AV29Errors.Add(AV27Error, 0);
+						}
+						else if ( ( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_isserverip == 0 ) && ! String.IsNullOrEmpty(StringUtil.RTrim( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_key)) )
+						{
+							// For a signout that does not come from a server client, the key is decrypted
+							// with the remote server key of the authentication type just found. The
+							// values inside it replace the plain ones.
+							// Without a configured remote server key the encrypted parameters cannot
+							// be read, so the request fails with error 275.
+							if ( String.IsNullOrEmpty(StringUtil.RTrim( AV19AuthenticationType.gxTpr_Gamremote.gxTpr_Remoteserverkey)) )
+							{
+								AV27Error = new SdtErrorSDT(context);
+								AV27Error.gxTpr_Code = 275;
+								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+								AV29Errors.Add(AV27Error, 0);
+							}
+							else
+							{
+								AV190AppCliEncKey = AV19AuthenticationType.gxTpr_Gamremote.gxTpr_Remoteserverkey;
+								AV159ResponseEnc = Decrypt64( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_key, AV190AppCliEncKey);
+								AV138aParametersEnc = GxRegex.Split(AV159ResponseEnc,"&");
+								// The decrypted payload is used only when it holds exactly three
+								// '&'-separated pairs. Any other count is ignored silently and adds no
+								// error.
+								if ( AV138aParametersEnc.Count == 3 )
+								{
+									AV154i = 1;
+									while ( AV154i <= AV138aParametersEnc.Count )
+									{
+										AV104Text = AV138aParametersEnc.GetString(AV154i);
+										GXt_objcol_char1 = AV74VarReg;
+										new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
+										AV74VarReg = GXt_objcol_char1;
+										if ( AV74VarReg.Count > 1 )
+										{
+											AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
+											GXt_char2 = AV269ParmValue;
+											new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
+											AV269ParmValue = GXt_char2;
+											if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "redirect_uri", "")) == 0 )
+											{
+												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi = AV269ParmValue;
+											}
+											else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "client_secret", "")) == 0 )
+											{
+												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_clientsecret = AV269ParmValue;
+											}
+											else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "token", "")) == 0 )
+											{
+												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_token = AV269ParmValue;
+											}
+											else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "first_call", "")) == 0 )
+											{
+												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_firstcall = (short)(Math.Round(NumberUtil.Val( AV269ParmValue, "."), 18, MidpointRounding.ToEven));
+											}
+											else if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "state", "")) == 0 )
+											{
+												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state = AV269ParmValue;
+											}
+										}
+										AV154i = (short)(AV154i+1);
+									}
+								}
+							}
 						}
 					}
 				}

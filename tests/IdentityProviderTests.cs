@@ -66,11 +66,13 @@ public class IdentityProviderTests
 	[Theory]
 	[InlineData( "client_id=remote-client", "http://127.0.0.1:5200/bye?state=s2", "E" )]
 	[InlineData( "client_id=nobody", "{\"error_code\":3,", "A" )]
-	[InlineData( "client_id=remote-client&key=abc", "{\"error_code\":275,", "A" )]
+	[InlineData( "client_id=remote-client&key=", "http://127.0.0.1:5200/back?state=s3", "E" )]
 	public void SignOutAsClientOfARemoteServerEndsTheSessionsOfItsExternalToken( string parameters, string answer, string status )
 	{
 		string external = Guid.NewGuid( ).ToString( "N" );
 		var session = Session( external );
+		if ( parameters.EndsWith( "key=" ) )
+			parameters += Gam.Encrypt( $"redirect_uri=http://127.0.0.1:5200/back&token={external}&state=s3", "5f2b8c1d9e4a7360b1c2d3e4f5a69788" );
 		var http = Gam.Run( $"oauth=signout&{parameters}&redirect_uri=http://127.0.0.1:5200/bye&token={external}&state=s2&server_ip=0&repository={Gam.Repository}" );
 		Assert.StartsWith( answer, Answer( http ) );
 		Assert.Equal( status, Status( session ) );
