@@ -110,7 +110,7 @@ namespace GeneXus.Security.API
 					AV255isParamOK = false;
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 88;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -199,8 +199,8 @@ namespace GeneXus.Security.API
 						// '+' in the error text is sent as "%20" so that the receiver does not
 						// read it as a space-encoded query value. Only the first error is
 						// reported.
-						AV28ErrorDsc = StringUtil.StringReplace( ((SdtErrorSDT)AV29Errors.Item(1)).gxTpr_Message, "+", "%20");
-						AV38GoToURL = AV38GoToURL + "error_code=" + StringUtil.Trim( StringUtil.Str( (decimal)(((SdtErrorSDT)AV29Errors.Item(1)).gxTpr_Code), 12, 0))+"&error_message="+StringUtil.Trim( AV28ErrorDsc);
+						AV28ErrorDsc = StringUtil.StringReplace( AV29Errors.Item(1).gxTpr_Message, "+", "%20");
+						AV38GoToURL = AV38GoToURL + "error_code=" + StringUtil.Trim( StringUtil.Str( AV29Errors.Item(1).gxTpr_Code, 12, 0))+"&error_message="+StringUtil.Trim( AV28ErrorDsc);
 					}
 					else
 					{
@@ -249,12 +249,12 @@ namespace GeneXus.Security.API
 					{
 						AV27Error = new SdtErrorSDT(context);
 						AV27Error.gxTpr_Code = 90;
-						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 						AV29Errors.Add(AV27Error, 0);
 					}
 					AV143GAMRemoteError = new SdtGAMGAMRemoteErrorSDT(context);
-					AV143GAMRemoteError.gxTpr_Error_code = ((SdtErrorSDT)AV29Errors.Item(1)).gxTpr_Code;
-					AV143GAMRemoteError.gxTpr_Error_message = ((SdtErrorSDT)AV29Errors.Item(1)).gxTpr_Message;
+					AV143GAMRemoteError.gxTpr_Error_code = AV29Errors.Item(1).gxTpr_Code;
+					AV143GAMRemoteError.gxTpr_Error_message = AV29Errors.Item(1).gxTpr_Message;
 					AV225jsonResponse = AV143GAMRemoteError.ToJSonString(false, true);
 					// Token and repository failures that were marked earlier get 401. Any other
 					// failure gets 417.
@@ -577,7 +577,7 @@ namespace GeneXus.Security.API
 					{
 						AV27Error = new SdtErrorSDT(context);
 						AV27Error.gxTpr_Code = 88;
-						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 						AV29Errors.Add(AV27Error, 0);
 						AV258isError401 = true;
 					}
@@ -615,7 +615,7 @@ namespace GeneXus.Security.API
 								{
 									AV27Error = new SdtErrorSDT(context);
 									AV27Error.gxTpr_Code = 230;
-									AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+									AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 									AV29Errors.Add(AV27Error, 0);
 								}
 								if ( AV29Errors.Count == 0 )
@@ -636,7 +636,7 @@ namespace GeneXus.Security.API
 										{
 											AV27Error = new SdtErrorSDT(context);
 											AV27Error.gxTpr_Code = 231;
-											AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+											AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 											AV29Errors.Add(AV27Error, 0);
 										}
 									}
@@ -663,13 +663,13 @@ namespace GeneXus.Security.API
 						// match, which leaves AV19AuthenticationType pointing at it.
 						while ( AV281GXV1 <= AV22CacheRepository.gxTpr_Authentications.Count )
 						{
-							AV19AuthenticationType = ((SdtCacheRepository_Authentication)AV22CacheRepository.gxTpr_Authentications.Item(AV281GXV1));
+							AV19AuthenticationType = AV22CacheRepository.gxTpr_Authentications.Item(AV281GXV1);
 							if ( ( StringUtil.StrCmp(AV19AuthenticationType.gxTpr_Type, "GAMRemote") == 0 ) && ( StringUtil.StrCmp(AV19AuthenticationType.gxTpr_Gamremote.gxTpr_Clientid, AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_clientid) == 0 ) )
 							{
 								AV187isOKAuthType = true;
 								break;
 							}
-							AV281GXV1 = (int)(AV281GXV1+1);
+							AV281GXV1 = AV281GXV1+1;
 						}
 						// If no authentication type matches, the request fails with error 3.
 						// AV19AuthenticationType then holds the last item looked at.
@@ -677,7 +677,7 @@ namespace GeneXus.Security.API
 						{
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 3;
-							AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+							AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 							AV29Errors.Add(AV27Error, 0);
 						}
 						else if ( ( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_isserverip == 0 ) && ! String.IsNullOrEmpty(StringUtil.RTrim( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_key)) )
@@ -691,7 +691,7 @@ namespace GeneXus.Security.API
 							{
 								AV27Error = new SdtErrorSDT(context);
 								AV27Error.gxTpr_Code = 275;
-								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 								AV29Errors.Add(AV27Error, 0);
 							}
 							else
@@ -761,7 +761,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 88;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -850,7 +850,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 88;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -919,7 +919,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 231;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -966,7 +966,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 231;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -999,7 +999,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 89;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -1013,7 +1013,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 89;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 				}
 			}
@@ -1021,7 +1021,7 @@ namespace GeneXus.Security.API
 			{
 				AV27Error = new SdtErrorSDT(context);
 				AV27Error.gxTpr_Code = 89;
-				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 				AV29Errors.Add(AV27Error, 0);
 			}
 			if ( AV219isGAMTokenStateOK )
@@ -1051,7 +1051,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 240;
-					AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), StringUtil.Trim( AV226LoginTmpPar.gxTpr_Authenticationtypename), "", "", "", "", "", "", "", "");
+					AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), StringUtil.Trim( AV226LoginTmpPar.gxTpr_Authenticationtypename), "", "", "", "", "", "", "", "");
 					AV29Errors.Add(AV27Error, 0);
 				}
 				if ( AV29Errors.Count == 0 )
@@ -1081,7 +1081,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 205;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1106,7 +1106,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 131;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1135,7 +1135,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 205;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1153,7 +1153,7 @@ namespace GeneXus.Security.API
 								AV142ErrorCode = (long)(Math.Round(NumberUtil.Val( AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_errorcode, "."), 18, MidpointRounding.ToEven));
 								AV27Error = new SdtErrorSDT(context);
 								AV27Error.gxTpr_Code = AV142ErrorCode;
-								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 								if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV27Error.gxTpr_Message)) )
 								{
 									AV29Errors.Add(AV27Error, 0);
@@ -1167,7 +1167,7 @@ namespace GeneXus.Security.API
 									}
 									AV27Error = new SdtErrorSDT(context);
 									AV27Error.gxTpr_Code = 273;
-									AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+									AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 									AV29Errors.Add(AV27Error, 0);
 								}
 							}
@@ -1175,7 +1175,7 @@ namespace GeneXus.Security.API
 							{
 								AV27Error = new SdtErrorSDT(context);
 								AV27Error.gxTpr_Code = 273;
-								AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV59Response), "", "", "", "", "", "", "");
+								AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV59Response), "", "", "", "", "", "", "");
 								AV29Errors.Add(AV27Error, 0);
 							}
 						}
@@ -1194,7 +1194,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 283;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1212,7 +1212,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 283;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1227,7 +1227,7 @@ namespace GeneXus.Security.API
 							{
 								AV27Error = new SdtErrorSDT(context);
 								AV27Error.gxTpr_Code = 96;
-								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+								AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 								AV29Errors.Add(AV27Error, 0);
 							}
 						}
@@ -1246,7 +1246,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 297;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1264,7 +1264,7 @@ namespace GeneXus.Security.API
 							}
 							AV27Error = new SdtErrorSDT(context);
 							AV27Error.gxTpr_Code = 283;
-							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code)), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
+							AV27Error.gxTpr_Message = GeneXus.Utils.StringUtil.Format( GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code), AV19AuthenticationType.gxTpr_Description, StringUtil.Trim( AV28ErrorDsc), "", "", "", "", "", "", "");
 							AV29Errors.Add(AV27Error, 0);
 						}
 					}
@@ -1272,7 +1272,7 @@ namespace GeneXus.Security.API
 					{
 						AV27Error = new SdtErrorSDT(context);
 						AV27Error.gxTpr_Code = 93;
-						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+						AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 						AV29Errors.Add(AV27Error, 0);
 					}
 				}
@@ -1322,7 +1322,7 @@ namespace GeneXus.Security.API
 				{
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 3;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV265AuthErrors.Add(AV27Error, 0);
 				}
 				if ( AV22CacheRepository.gxTpr_Enabletracing > 0 )
@@ -1478,7 +1478,7 @@ namespace GeneXus.Security.API
 					AV259isUserOK = false;
 					AV27Error = new SdtErrorSDT(context);
 					AV27Error.gxTpr_Code = 111;
-					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+					AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 					AV29Errors.Add(AV27Error, 0);
 					return  ;
 				}
@@ -1490,7 +1490,7 @@ namespace GeneXus.Security.API
 				AV259isUserOK = false;
 				AV27Error = new SdtErrorSDT(context);
 				AV27Error.gxTpr_Code = 39;
-				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 				AV29Errors.Add(AV27Error, 0);
 			}
 		}
@@ -1510,13 +1510,13 @@ namespace GeneXus.Security.API
 			AV282GXV2 = 1;
 			while ( AV282GXV2 <= AV248GAMExternalAuthenticationOutput.gxTpr_Events.Count )
 			{
-				AV252ExternalAuthenticationResponseSDT = ((SdtExternalAuthenticationResponseSDT)AV248GAMExternalAuthenticationOutput.gxTpr_Events.Item(AV282GXV2));
+				AV252ExternalAuthenticationResponseSDT = AV248GAMExternalAuthenticationOutput.gxTpr_Events.Item(AV282GXV2);
 				AV252ExternalAuthenticationResponseSDT.gxTpr_Gamtoken = AV62Session.gxTpr_Token;
 				AV200ExecuteEventSubscriptions_IN = new SdtExecuteEventSubscriptions_IN(context);
 				AV200ExecuteEventSubscriptions_IN.gxTpr_Event = "externalauthentication-response";
 				AV200ExecuteEventSubscriptions_IN.gxTpr_Input_json = AV252ExternalAuthenticationResponseSDT.ToJSonString(false, true);
 				new executeeventsubscriptions(context ).execute( AV22CacheRepository, AV200ExecuteEventSubscriptions_IN, out  AV215EventOutput, out  AV206isEventOK) ;
-				AV282GXV2 = (int)(AV282GXV2+1);
+				AV282GXV2 = AV282GXV2+1;
 			}
 		}
 
@@ -1604,7 +1604,7 @@ namespace GeneXus.Security.API
 			{
 				AV27Error = new SdtErrorSDT(context);
 				AV27Error.gxTpr_Code = 118;
-				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,(long)(AV27Error.gxTpr_Code));
+				AV27Error.gxTpr_Message = GeneXus.Programs.genexussecuritycommon.gxdomaingamerrormessages.getDescription(context,AV27Error.gxTpr_Code);
 				AV29Errors.Add(AV27Error, 1);
 			}
 			if ( AV29Errors.Count == 0 )
@@ -1702,7 +1702,7 @@ namespace GeneXus.Security.API
 			AV152HTTPRequest = new GxHttpRequest( context);
 			AV59Response = "";
 			AV242GAMExternalAuthenticatinInputSDT = new SdtGAMExternalAuthenticatinInputSDT(context);
-			AV49Now = (DateTime)(DateTime.MinValue);
+			AV49Now = DateTime.MinValue;
 			AV97UserDataReqComplete = true;
 			AV177UserGUID = "";
 			AV69User = new SdtUserSDT(context);

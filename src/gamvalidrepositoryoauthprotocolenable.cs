@@ -19,7 +19,7 @@ namespace GeneXus.Security.API
 			aP2_Errors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
 			foreach ( string AV8Protocol in aP0_CacheRepository.gxTpr_Oauthprotocols )
 			{
-				if ( StringUtil.StrCmp( StringUtil.Trim( AV8Protocol), StringUtil.Trim( StringUtil.Str( (decimal)(aP1_Protocol), 4, 0))) == 0 )
+				if ( StringUtil.StrCmp( StringUtil.Trim( AV8Protocol), StringUtil.Trim( StringUtil.Str( aP1_Protocol, 4, 0))) == 0 )
 				{
 					return;
 				}
