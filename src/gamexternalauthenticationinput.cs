@@ -319,15 +319,11 @@ namespace GeneXus.Security.API
 						// Every parameter is scanned, including the leading "saml=..." pair. It
 						// has no matching key, so it only falls through.
 						AV104Text = AV127aParameters.GetString(AV154i);
-						GXt_objcol_char1 = AV74VarReg;
-						new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-						AV74VarReg = GXt_objcol_char1;
+						new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "state") == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state = AV269ParmValue;
@@ -358,15 +354,11 @@ namespace GeneXus.Security.API
 					while ( AV154i <= AV127aParameters.Count )
 					{
 						AV104Text = AV127aParameters.GetString(AV154i);
-						GXt_objcol_char1 = AV74VarReg;
-						new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-						AV74VarReg = GXt_objcol_char1;
+						new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "state") == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_state = AV269ParmValue;
@@ -408,15 +400,11 @@ namespace GeneXus.Security.API
 					while ( AV154i <= AV127aParameters.Count )
 					{
 						AV104Text = AV127aParameters.GetString(AV154i);
-						GXt_objcol_char1 = AV74VarReg;
-						new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-						AV74VarReg = GXt_objcol_char1;
+						new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "repository") == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_repository = AV269ParmValue;
@@ -476,15 +464,11 @@ namespace GeneXus.Security.API
 					while ( AV154i <= AV127aParameters.Count )
 					{
 						AV104Text = AV127aParameters.GetString(AV154i);
-						GXt_objcol_char1 = AV74VarReg;
-						new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-						AV74VarReg = GXt_objcol_char1;
+						new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "repository") == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_repository = AV269ParmValue;
@@ -540,15 +524,11 @@ namespace GeneXus.Security.API
 					while ( AV154i <= AV127aParameters.Count )
 					{
 						AV104Text = AV127aParameters.GetString(AV154i);
-						GXt_objcol_char1 = AV74VarReg;
-						new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-						AV74VarReg = GXt_objcol_char1;
+						new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "repository") == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_repository = AV269ParmValue;
@@ -708,15 +688,11 @@ namespace GeneXus.Security.API
 									while ( AV154i <= AV138aParametersEnc.Count )
 									{
 										AV104Text = AV138aParametersEnc.GetString(AV154i);
-										GXt_objcol_char1 = AV74VarReg;
-										new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-										AV74VarReg = GXt_objcol_char1;
+										new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 										if ( AV74VarReg.Count > 1 )
 										{
 											AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-											GXt_char2 = AV269ParmValue;
-											new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-											AV269ParmValue = GXt_char2;
+											new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 											if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "redirect_uri", "")) == 0 )
 											{
 												AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi = AV269ParmValue;
@@ -771,15 +747,11 @@ namespace GeneXus.Security.API
 				while ( AV154i <= AV127aParameters.Count )
 				{
 					AV104Text = AV127aParameters.GetString(AV154i);
-					GXt_objcol_char1 = AV74VarReg;
-					new gamsplitparm(context ).execute(  AV104Text, out  GXt_objcol_char1) ;
-					AV74VarReg = GXt_objcol_char1;
+					new gamsplitparm(context ).execute(  AV104Text, out  AV74VarReg) ;
 					if ( AV74VarReg.Count > 1 )
 					{
 						AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-						GXt_char2 = AV269ParmValue;
-						new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-						AV269ParmValue = GXt_char2;
+						new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 						// For a provider callback, "gam" and "state" both fill the state. When
 						// both appear, the later one in the query wins.
 						if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), "gam") == 0 )
@@ -892,9 +864,7 @@ namespace GeneXus.Security.API
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "redirect_uri", "")) == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi = AV269ParmValue;
@@ -935,9 +905,7 @@ namespace GeneXus.Security.API
 						if ( AV74VarReg.Count > 1 )
 						{
 							AV269ParmValue = StringUtil.Trim( AV74VarReg.GetString(2));
-							GXt_char2 = AV269ParmValue;
-							new gamurldecode(context ).execute(  AV269ParmValue, out  GXt_char2) ;
-							AV269ParmValue = GXt_char2;
+							new gamurldecode(context ).execute(  AV269ParmValue, out  AV269ParmValue) ;
 							if ( StringUtil.StrCmp(StringUtil.Trim( AV74VarReg.GetString(1)), context.GetMessage( "redirect_uri", "")) == 0 )
 							{
 								AV242GAMExternalAuthenticatinInputSDT.gxTpr_Parm_redirecturi = AV269ParmValue;
@@ -1391,9 +1359,7 @@ namespace GeneXus.Security.API
 					// authentication and has SSO REST enabled in "server" mode.
 					if ( AV273WSGAMRemote.gxTpr_Applicationid != 0 )
 					{
-						GXt_SdtApplicationSDT3 = AV271RemoteApplication;
-						new gamgetcacheapplicationdata(context ).execute(  AV22CacheRepository,  AV273WSGAMRemote.gxTpr_Applicationid,  "",  "", ref  GXt_SdtApplicationSDT3) ;
-						AV271RemoteApplication = GXt_SdtApplicationSDT3;
+						new gamgetcacheapplicationdata(context ).execute(  AV22CacheRepository,  AV273WSGAMRemote.gxTpr_Applicationid,  "",  "", ref  AV271RemoteApplication) ;
 						if ( AV271RemoteApplication.gxTpr_Clientallowremoteauthentication && AV271RemoteApplication.gxTpr_Ssorestenable && ( StringUtil.StrCmp(AV271RemoteApplication.gxTpr_Ssorestmode, "server") == 0 ) )
 						{
 							AV272GAMGenerateSSORestToken_SDT.gxTpr_Repositoryssorest = AV226LoginTmpPar.gxTpr_Repositoryguid;
@@ -1465,9 +1431,7 @@ namespace GeneXus.Security.API
 			{
 				context.StatusMessage( "GAMTrace-GAMExternalAuthenticationInput ==ValidApplicationId ++++++") ;
 			}
-			GXt_SdtApplicationSDT3 = AV241Application;
-			new gamgetcacheapplicationdata(context ).execute(  AV22CacheRepository,  AV226LoginTmpPar.gxTpr_Applicationid,  "",  "", ref  GXt_SdtApplicationSDT3) ;
-			AV241Application = GXt_SdtApplicationSDT3;
+			new gamgetcacheapplicationdata(context ).execute(  AV22CacheRepository,  AV226LoginTmpPar.gxTpr_Applicationid,  "",  "", ref  AV241Application) ;
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV241Application.gxTpr_Guid)) )
 			{
 				// A client revoke date other than DateTime.MinValue means the application has been
@@ -1737,7 +1701,6 @@ namespace GeneXus.Security.API
 			AV159ResponseEnc = "";
 			AV138aParametersEnc = new GxSimpleCollection<string>();
 			AV241Application = new SdtApplicationSDT(context);
-			GXt_objcol_char1 = new GxSimpleCollection<string>();
 			AV275MasterAuthRepositoryGUID = "";
 			AV136AuthenticationTypeName = "";
 			AV265AuthErrors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
@@ -1750,7 +1713,6 @@ namespace GeneXus.Security.API
 			AV106ErrorsSes = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
 			AV261UserName = "";
 			AV268LoginFailedErrors = new GXBaseCollection<SdtErrorSDT>( context, "ErrorSDT", "genexus.security");
-			GXt_SdtApplicationSDT3 = new SdtApplicationSDT(context);
 			AV256GAMAuthenticationUserExecuteEventsSDT = new SdtGAMAuthenticationUserExecuteEventsSDT(context);
 			AV252ExternalAuthenticationResponseSDT = new SdtExternalAuthenticationResponseSDT(context);
 			AV200ExecuteEventSubscriptions_IN = new SdtExecuteEventSubscriptions_IN(context);
@@ -1825,7 +1787,6 @@ namespace GeneXus.Security.API
 		private GxSimpleCollection<string> AV127aParameters ;
 		private GxSimpleCollection<string> AV74VarReg ;
 		private GxSimpleCollection<string> AV138aParametersEnc ;
-		private GxSimpleCollection<string> GXt_objcol_char1 ;
 		private GXBaseCollection<SdtErrorSDT> AV31ErrorsWS ;
 		private GXBaseCollection<SdtErrorSDT> AV29Errors ;
 		private GXBaseCollection<SdtErrorSDT> AV265AuthErrors ;
@@ -1835,7 +1796,6 @@ namespace GeneXus.Security.API
 		private GXBaseCollection<SdtErrorSDT> AV30Errors2 ;
 		private SdtApplicationSDT AV241Application ;
 		private SdtApplicationSDT AV271RemoteApplication ;
-		private SdtApplicationSDT GXt_SdtApplicationSDT3 ;
 		private SdtCacheRepository AV22CacheRepository ;
 		private SdtCacheRepository_Authentication AV19AuthenticationType ;
 		private SdtErrorSDT AV27Error ;
