@@ -1725,7 +1725,6 @@ namespace GeneXus.Security.API
 			pr_gam = new DataStoreProvider(context, new gamexternalauthenticationinput__gam(), new object[0][]);
 			pr_default = new DataStoreProvider(context, new gamexternalauthenticationinput__default(), new object[0][]);
 			AV280Pgmname = "GAMExternalAuthenticationInput";
-			AV280Pgmname = "GAMExternalAuthenticationInput";
 			context.Gx_err = 0;
 		}
 
