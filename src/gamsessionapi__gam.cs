@@ -42,7 +42,6 @@ namespace GeneXus.Security.API {
         void GeneXus.Data.NTier.IDataStoreHelper.setParameters( int cursor ,  GeneXus.Data.NTier.IFieldSetter rslt ,  object[] parms )
         {
              base.setParameters( cursor ,  rslt ,  parms );
-             return  ;
         }
 
      }

@@ -13,7 +13,7 @@ namespace GeneXus.Security.API {
       {
          cursorDefinitions();
          // Returns an empty array, so callers iterating cursors always find none.
-         ICursor[] cursors = new ICursor[0];;
+         ICursor[] cursors = new ICursor[0];
          return cursors;
       }
 
